@@ -4,12 +4,94 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Text;
 using System.Globalization;
-
-using SOLRALOR.Q7.Common;
+using System.ComponentModel;
 
 namespace SOLRALOR.Q7.Base
 {
     #region ParameterBase<T>
+    #region ParameterBase
+    /// <summary>
+    /// Untyped view of a parameter, used by providers, SqlHelper and the UI. Bound editors refresh
+    /// only through PropertyChanged.
+    /// </summary>
+    public abstract class ParameterBase : INotifyPropertyChanged
+    {
+        protected bool isUIVisible = true;
+        protected int maxInputLen;
+
+        protected ParameterBase(string name, IFormatProvider formatProvider)
+        {
+            Name = name;
+            FormatProvider = formatProvider;
+            ListBoxHeightFactor = 1.0;
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public string Name { get; private set; }
+        /// <summary>
+        /// Culture used by the ValueObject setter to convert text.
+        /// </summary>
+        public IFormatProvider FormatProvider { get; private set; }
+        public string Title { get; set; }
+        /// <summary>
+        /// Tooltip; null or empty means none.
+        /// </summary>
+        public string Hint { get; set; }
+        /// <summary>
+        /// Multiplies the height of a proposal list in the UI.
+        /// </summary>
+        public double ListBoxHeightFactor { get; set; }
+        /// <summary>
+        /// Hidden parameters are not provided to the UI and serialized only on request.
+        /// </summary>
+        public bool Hidden { get; set; }
+        public bool IsUIVisible { get { return isUIVisible; } }
+        public int MaxInputLen { get { return maxInputLen; } }
+        public bool Nullable { get; protected set; }
+        /// <summary>
+        /// Set by every value change, reset by ProvideParameters and ValidateParameters.
+        /// </summary>
+        public bool ValueChangeTracked { get; internal set; }
+        public bool AllowEnterOtherValue { get; private set; }
+        public bool AllowMultiselectFromProposals { get; private set; }
+
+        public abstract DbType DbType { get; }
+        public virtual bool IsNull { get { return false; } }
+        public virtual bool HasTimePortion { get { return false; } }
+        public abstract Type ValueType { get; }
+        public abstract Type ValueBaseType { get; }
+        public abstract object ValueObject { get; set; }
+        public virtual string[] ValueProposalKeys { get { return null; } }
+        public virtual object[] ValueProposalValues { get { return null; } }
+        public virtual bool HasProposals { get { return false; } }
+        public abstract SortedSet<int> ProposalMultiSelection { get; set; }
+
+        public abstract DualListBase CreateValueProposalsList();
+        public abstract void UpdateValueProposalsList(DualListBase list);
+        public abstract string GetCurrentValueAsSqlLiteral(bool throwIfUnavailable);
+        public abstract object ConvertToValueObject(object fromObject, IFormatProvider formatProvider);
+
+        /// <summary>
+        /// Does nothing on types that cannot hold null.
+        /// </summary>
+        public virtual void SetNull()
+        {
+        }
+
+        public void SetProposalModeProperties(bool allowEnterOtherValue, bool allowMultiselectFromProposals)
+        {
+            AllowEnterOtherValue = allowEnterOtherValue;
+            AllowMultiselectFromProposals = allowMultiselectFromProposals;
+        }
+
+        protected void NotifyPropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+    #endregion // ParameterBase
+
     #region DualListBase
     /// <summary>
     /// Non-generic handle, so callers can build and pass proposal lists without knowing a
@@ -42,6 +124,7 @@ namespace SOLRALOR.Q7.Base
         internal Parameter(string name, int maxInputLen, IFormatProvider formatProvider, bool quoteSqlLiteral)
             : base(name, formatProvider)
         {
+            this.maxInputLen = maxInputLen;
             this.quoteSqlLiteral = quoteSqlLiteral;
         }
         #endregion // Constructors
@@ -245,7 +328,7 @@ namespace SOLRALOR.Q7.Base
                 int i = -1;
                 if (valueProposalsListInternal != null) // try migrate value
                 {
-                    T value = valueProposalsListInternal.Values.FirstOrDefault(v => v != null);
+                    T value = Value;
                     if (value != null) i = valueProposalsListInternal.Values.IndexOf(value);
                 }
 
