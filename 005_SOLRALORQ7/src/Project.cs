@@ -83,16 +83,16 @@ namespace SOLRALOR.Q7
                 throw new ApplicationException("Not both AllowEnterOtherValue and AllowMultiSelect of a Proposals can be true");
             }
             // With MaxInputLen 10, an 11-character Default is rejected.
-            if (pconfig.DataProviders.Any(a => a.AssemblyType == tProviderAssemblyType.DataWarehouse && a.DataProvider.Any(pro => pro.Parameters != null && pro.Parameters.Items.OfType<tParameterString>().Any(ps => ps.Default != null && ps.Default.Length>ps.MaxInputLen))))
+            if (pconfig.DataProviders.Any(a => a.AssemblyType == tDataProviderAssemblyType.DataWarehouse && a.DataProvider.Any(pro => pro.Parameters != null && pro.Parameters.Items.OfType<tParameterString>().Any(ps => ps.Default != null && ps.Default.Length>ps.MaxInputLen))))
             {
                 throw new ApplicationException("Default for string parameter is too long");
             }
-            if (pconfig.DataProviders.Any(a => a.AssemblyType == tProviderAssemblyType.DataWarehouse && a.DataProvider.Any(pro => pro.DataClasses.Class.Any(cl => cl.Properties.OfType<tClassDataProperty>().Any(dprop => dprop.Nullable && dprop.PrimaryKey)))))
+            if (pconfig.DataProviders.Any(a => a.AssemblyType == tDataProviderAssemblyType.DataWarehouse && a.DataProvider.Any(pro => pro.DataClasses.Class.Any(cl => cl.Properties.OfType<tClassDataProperty>().Any(dprop => dprop.Nullable && dprop.PrimaryKey)))))
             {
                 throw new ApplicationException("Not both Nullable and PrimaryKey of a DataProperty can be true");
             }
             // Names are compared after ToLowerInvariant, so "Year" and "year" conflict.
-            if (pconfig.DataProviders.Any(a => a.AssemblyType == tProviderAssemblyType.DataWarehouse && a.DataProvider.Any(pro => pro.Parameters != null && pro.Parameters.Items.Select(pa => pa.Name.ToLowerInvariant()).GroupBy(n=>n).Any(g=>g.Count()>1))))
+            if (pconfig.DataProviders.Any(a => a.AssemblyType == tDataProviderAssemblyType.DataWarehouse && a.DataProvider.Any(pro => pro.Parameters != null && pro.Parameters.Items.Select(pa => pa.Name.ToLowerInvariant()).GroupBy(n=>n).Any(g=>g.Count()>1))))
             {
                 throw new ApplicationException("Parameter names must be (case-insensitively) unique");
             }
