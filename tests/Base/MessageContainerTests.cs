@@ -8,6 +8,8 @@ using Xunit;
 
 namespace SOLRALOR.Q7.Tests.Base
 {
+    using MessageContainer = SOLRALOR.Messages.MessageContainer;
+
     public class MessageContainerTests
     {
         private static MessageContainer CreateContainer()
