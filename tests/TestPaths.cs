@@ -8,6 +8,12 @@ namespace SOLRALOR.Q7.Tests
     /// </summary>
     internal static class TestPaths
     {
+        /// <summary>
+        /// The test assembly's folder; the runner runs without an AppDomain of its own, so the
+        /// current domain's base is the runner's folder.
+        /// </summary>
+        public static readonly string TestFolder = Path.GetDirectoryName(typeof(TestPaths).Assembly.Location);
+
         public static readonly string Root = FindRoot();
 
         public static string Examples { get { return Path.Combine(Root, "examples"); } }
@@ -36,7 +42,7 @@ namespace SOLRALOR.Q7.Tests
 
         private static string FindRoot()
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            string dir = TestFolder;
             while (!File.Exists(Path.Combine(dir, "SOLRALOR.Q7.sln")))
             {
                 dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
