@@ -46,7 +46,7 @@ namespace SOLRALOR.Q7.Base
         /// Hidden parameters are not provided to the UI and serialized only on request.
         /// </summary>
         public bool Hidden { get; set; }
-        public bool IsUIVisible { get { return isUIVisible; } }
+        public bool IsUIVisible { get { return isUIVisible; } internal set { isUIVisible = value; } }
         public int MaxInputLen { get { return maxInputLen; } }
         public bool Nullable { get; protected set; }
         /// <summary>

@@ -288,7 +288,7 @@ namespace SOLRALOR.Q7.Base
                 string paramName = xeParameter.Attribute("Name").Value;
                 bool nullable = GetBoolFromAttribute(xeParameter.Attribute("Nullable"));
 
-                GetBoolFromAttribute(xeParameter.Attribute("IsUIVisible"));
+                bool isUIVisible = GetBoolFromAttribute(xeParameter.Attribute("IsUIVisible"));
 
                 // Instantiate paremeter by type
                 ParameterBase pb;
@@ -334,6 +334,7 @@ namespace SOLRALOR.Q7.Base
                         throw new ApplicationException("Unexpected parameter type " + xeParameter.Name.LocalName);
                 }
 
+                pb.IsUIVisible = isUIVisible;
                 var xaLHF = xeParameter.Attribute("ListBoxHeightFactor");
                 if (xaLHF != null)
                 {
