@@ -113,6 +113,7 @@ namespace SOLRALOR.Q7.ReportingBase
             Variable = 2,//2
             WellKnown = 4,//4
             Rational = 8,//8
+            STU_REPORT = Rational,
             All = Computed | Variable | WellKnown | Rational //15
         }
 
