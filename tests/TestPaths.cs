@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using Xunit;
+
+// Tests share the sample project's files, WinForms and the console; they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace SOLRALOR.Q7.Tests
 {
