@@ -7,7 +7,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Text;
 using System.Xml.Linq;
 using DevExpress.XtraPrinting;
 
@@ -91,48 +90,7 @@ namespace DevExpress.XtraReports.UI
             {
                 CreateDocument();
             }
-            WritePdf(stream, lines);
-        }
-
-        /// <summary>
-        /// A PDF 1.4 file: one page per 60 lines in Helvetica, WinAnsi encoded.
-        /// </summary>
-        private static void WritePdf(Stream stream, List<string> lines)
-        {
-            const int linesPerPage = 60;
-            int pageCount = Math.Max(1, (lines.Count + linesPerPage - 1) / linesPerPage);
-            var objects = new List<string>
-            {
-                "<< /Type /Catalog /Pages 2 0 R >>",
-                "<< /Type /Pages /Kids [" + string.Join(" ", Enumerable.Range(0, pageCount).Select(i => (4 + 2 * i) + " 0 R")) + "] /Count " + pageCount + " >>",
-                "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica /Encoding /WinAnsiEncoding >>",
-            };
-            for (int page = 0; page < pageCount; page++)
-            {
-                var content = new StringBuilder("BT /F1 10 Tf 14 TL 40 800 Td\n");
-                foreach (string line in lines.Skip(page * linesPerPage).Take(linesPerPage))
-                {
-                    content.Append('(').Append(line.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)")).Append(") Tj T*\n");
-                }
-                content.Append("ET");
-                objects.Add("<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Resources << /Font << /F1 3 0 R >> >> /Contents " + (5 + 2 * page) + " 0 R >>");
-                objects.Add("<< /Length " + content.Length + " >>\nstream\n" + content + "\nendstream");
-            }
-
-            Encoding latin1 = Encoding.GetEncoding("iso-8859-1");
-            var offsets = new List<long>();
-            var output = new MemoryStream();
-            Action<string> write = text => { byte[] bytes = latin1.GetBytes(text); output.Write(bytes, 0, bytes.Length); };
-            write("%PDF-1.4\n");
-            for (int i = 0; i < objects.Count; i++)
-            {
-                offsets.Add(output.Length);
-                write((i + 1) + " 0 obj\n" + objects[i] + "\nendobj\n");
-            }
-            long xref = output.Length;
-            write("xref\n0 " + (objects.Count + 1) + "\n0000000000 65535 f \n" + string.Concat(offsets.Select(o => o.ToString("D10") + " 00000 n \n")));
-            write("trailer\n<< /Size " + (objects.Count + 1) + " /Root 1 0 R >>\nstartxref\n" + xref + "\n%%EOF\n");
-            output.WriteTo(stream);
+            TextDocuments.WritePdf(stream, lines);
         }
 
         public void Dispose()
