@@ -1,25 +1,15 @@
 using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid;
 using DevExpress.XtraPrinting;
-using SOLRALOR.Q7.ReportGridEx;
-using SOLRALOR.Q7.ReportProviderBase;
 using System.Threading.Tasks;
 using System.Runtime.CompilerServices;
 using System.Linq.Expressions;
-using DevExpress.XtraGrid.Printing;
 using SOLRALOR.Q7.Base;
 using DevExpress.Utils;
 using DevExpress.XtraCharts;
-using DevExpress.Data.PivotGrid;
 using DevExpress.XtraPivotGrid;
-using DevExpress.Data.Svg;
-using DevExpress.XtraCharts.Native;
-using DevExpress.Utils.Properties;
-using SOLRALOR.Q7.Messaging;
-using SOLRALOR.Q7.DashboardDesigner;
 
 namespace SOLRALOR.Q7.ReportWinformsBase
 {

@@ -13,7 +13,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraPivotGrid;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraPrinting.Control;
-using DevExpress.XtraPrintingLinks;
 using DevExpress.XtraTab;
 using System.Text;
 
