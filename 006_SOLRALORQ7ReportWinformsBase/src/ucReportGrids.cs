@@ -447,9 +447,9 @@ namespace SOLRALOR.Q7.ReportWinformsBase {
 		private void gridView_MasterRowGetRelationDisplayCaption(object sender,MasterRowGetRelationNameEventArgs e) {
 			if (sender is GridView gv) {
 				string current_sub_key=GetSubSubDataClassInfos(gv)[e.RelationIndex].PropertyInfo.Name;
-				// The key is the parent's tree name plus the relation's property name, which
-				// matches what GetGridViewTreeName returns for the detail view once it is named.
-				string grid_view_tree_name=GetGridViewTreeName(gv)+">"+current_sub_key;
+				// The key is the parent's tree name plus the relation's class name, which is what
+				// GetGridViewTreeName returns for the detail view once it is named.
+				string grid_view_tree_name=GetGridViewTreeName(gv)+">"+GetSubSubDataClassInfos(gv)[e.RelationIndex].SubDataClassType.Name;
 				if (subGridViewCaptionByKey.TryGetValue(grid_view_tree_name,out string new_value)) {
 					e.RelationName=new_value;
 				} else e.RelationName=current_sub_key;
