@@ -435,7 +435,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         /// <summary>
         /// Shows the relation's child list in a new detail view, named and captioned through the
-        /// MasterRowGet* events; a null child list shows no detail.
+        /// MasterRowGet* events; a null or empty child list shows no detail.
         /// </summary>
         public void ExpandMasterRow(int rowHandle, int relationIndex)
         {
@@ -448,7 +448,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             MasterRowGetRelationName?.Invoke(this, name);
             var childList = new MasterRowGetChildListEventArgs() { RowHandle = rowHandle, RelationIndex = relationIndex };
             MasterRowGetChildList?.Invoke(this, childList);
-            if (childList.ChildList == null)
+            if (childList.ChildList == null || childList.ChildList.Count == 0)
             {
                 return;
             }

@@ -46,7 +46,7 @@ namespace DevExpress.XtraPrinting
     {
         public static void ExportToText(ITextTable table, Stream stream, TextExportOptions options)
         {
-            using (var writer = new StreamWriter(stream, options.Encoding, 1024, true))
+            using (var writer = new StreamWriter(stream, options.Encoding, 1024, true) { NewLine = "\r\n" })
             {
                 foreach (string[] row in table.GetTextRows())
                 {
