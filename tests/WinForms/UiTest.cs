@@ -17,12 +17,12 @@ namespace SOLRALOR.Q7.Tests.WinForms
         /// Once a form of type T is shown (e.g. by a modal call that blocks the test), runs action
         /// on it from the dialog's message loop.
         /// </summary>
-        public static void WhenShown<T>(Action<T> action) where T : Form
+        public static void WhenShown<T>(Action<T> action, Func<T, bool> match = null) where T : Form
         {
             var timer = new Timer() { Interval = 50 };
             timer.Tick += (sender, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (match == null || match(f)));
                 if (form != null)
                 {
                     timer.Dispose();
