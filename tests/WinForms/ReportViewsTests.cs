@@ -204,7 +204,7 @@ namespace SOLRALOR.Q7.Tests.WinForms
             bool refresh = false;
             using (var form = new HostForm())
             {
-                var pivots = Show(form, new ucReportPivotGrids(CreateData(), d => refresh, repository));
+                var pivots = Show(form, new ucReportPivotGrids(CreateData(), d => { ((Report)d).Customers.Add(new Customer() { Name = "Gamma" }); return refresh; }, repository));
                 Assert.Equal(new[] { "Customers", "Orders" }, pivots.Descendants().OfType<XtraTabPage>().Select(t => t.Text));
                 PivotGridControl pivot = pivots.Descendants().OfType<PivotGridControl>().First();
                 Assert.Equal(new[] { "Name", "Address" }, pivot.Fields.Select(f => f.FieldName));
@@ -240,6 +240,13 @@ namespace SOLRALOR.Q7.Tests.WinForms
                 var clipboard = Item(((DXSubMenuItem)Item(pivot.ShowPopupMenu(PivotGridMenuType.HeaderArea, null).Items, "Export")).Items, "Text to Clipboard");
                 clipboard.PerformClick();
                 Assert.Equal("Name\r\nAlpha\r\nBeta\r\n", Clipboard.GetText());
+
+                DataGridView shownRows = pivot.Descendants().OfType<DataGridView>().Single();
+                Item(pivot.ShowPopupMenu(PivotGridMenuType.HeaderArea, null).Items, "Refresh Data").PerformClick();
+                Assert.Equal(2, shownRows.Rows.Count);
+                refresh = true;
+                Item(pivot.ShowPopupMenu(PivotGridMenuType.HeaderArea, null).Items, "Refresh Data").PerformClick();
+                Assert.Equal(4, shownRows.Rows.Count);
             }
             using (var form = new HostForm())
             {
