@@ -323,9 +323,9 @@ namespace SOLRALOR.Q7.Base
                         }
                         else
                         {
-                            // Assigns the raw XML text, not the converted value. The ValueObject
-                            // setter is relied on to convert it.
-                            parameter.ValueObject = pairs.Keys[0];
+                            // Assigns the matched proposal value; the XML text is invariant, while
+                            // the ValueObject setter would parse text with the parameter's culture.
+                            parameter.ValueObject = proposalValues[pairs.Values[0]];
                         }
                     }
                     else

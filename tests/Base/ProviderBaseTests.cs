@@ -12,7 +12,7 @@ namespace SOLRALOR.Q7.Tests.Base
     {
         private class ListProvider : ProviderBase
         {
-            public ListProvider() : base(new string[0], null, CultureInfo.InvariantCulture, null) { }
+            public ListProvider(string culture = "") : base(new string[0], null, new CultureInfo(culture), null) { }
 
             protected override ParameterBase[] ProvideParametersInternal()
             {
@@ -28,11 +28,18 @@ namespace SOLRALOR.Q7.Tests.Base
                 for (int i = 1; i <= 3; i++) idList.Add("Id " + i, i);
                 ids.UpdateValueProposalsList(idList);
 
+                var rate = new ParameterDecimal("Rate", FormatProvider);
+                var rates = new DualList<string, decimal>();
+                rates.Add("Low", 1.5m);
+                rates.Add("High", 2.5m);
+                rate.UpdateValueProposalsList(rates);
+
                 return new ParameterBase[]
                 {
                     country, ids,
                     new ParameterDecimalNullable("Amount", FormatProvider),
                     new ParameterInt32("Secret", FormatProvider) { Hidden = true },
+                    rate,
                 };
             }
 
@@ -63,8 +70,8 @@ namespace SOLRALOR.Q7.Tests.Base
             Assert.True(source.ValidateParameters(out message));
 
             XDocument doc = source.SerializeParameterValues(false);
-            Assert.Equal(new[] { "Country", "Ids", "Ids", "Amount" }, doc.Root.Elements().Select(e => e.Attribute("Name").Value));
-            Assert.Equal(5, source.SerializeParameterValues(true).Root.Elements().Count());
+            Assert.Equal(new[] { "Country", "Ids", "Ids", "Amount", "Rate" }, doc.Root.Elements().Select(e => e.Attribute("Name").Value));
+            Assert.Equal(6, source.SerializeParameterValues(true).Root.Elements().Count());
 
             var target = new ListProvider();
             ParameterBase[] q = target.ProvideParameters();
@@ -74,7 +81,12 @@ namespace SOLRALOR.Q7.Tests.Base
             Assert.Equal(1234.5m, q[2].ValueObject);
 
             q[2].SetNull();
-            Assert.Equal("true", target.SerializeParameterValues(false).Root.Elements().Last().Attribute("SetNull").Value);
+            Assert.Equal("true", target.SerializeParameterValues(false).Root.Elements().ElementAt(3).Attribute("SetNull").Value);
+
+            var german = new ListProvider("de-DE");
+            ParameterBase[] r = german.ProvideParameters();
+            german.ApplySerializedParameterValues(XDocument.Parse("<Parameters><Parameter Name='Rate'>2.5</Parameter></Parameters>"));
+            Assert.Equal(2.5m, r[4].ValueObject);
         }
 
         [Fact]
