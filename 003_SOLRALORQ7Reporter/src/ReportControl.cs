@@ -249,7 +249,7 @@ namespace SOLRALOR.Q7.Reporter
 
                 provider = project.CreateProviderBaseInstance(ai, dataProviderId, culture);
                 provider.Trace += (sender, args) => Info(new string(' ', 2 * args.NestingLevel) + args.Message);
-                Info("Data provider " + provider + " created");
+                Info("Data provider " + dataProviderId + " created");
 
                 provider.ProvideParameters();
                 foreach (tParameters parameters in new[] { job.DataProvider?.FirstOrDefault(dp => NormalizeId(dp.Id) == dataProviderId)?.Parameters, action.Parameters })
