@@ -348,7 +348,7 @@ namespace SOLRALOR.Q7.Base
                 var xaDefault = xeParameter.Attribute("Default");
                 if (xaDefault != null)
                 {
-                    pb.ValueObject = xaDefault.Value;
+                    pb.ValueObject = pb.ConvertToValueObject(xaDefault.Value, CultureInfo.InvariantCulture);
                 }
 
                 // The proposal definition parts are optional

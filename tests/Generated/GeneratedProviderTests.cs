@@ -133,7 +133,7 @@ namespace SOLRALOR.Q7.Tests.Generated
         }
 
         [Fact]
-        public void RunsWithoutExplicitTransactions() { InSecondDomain(NoTransactionScenario); }
+        public void RunsWithoutExplicitTransactionsAndReadsDefaultsInvariantly() { InSecondDomain(NoTransactionScenario); }
 
         private static void NoTransactionScenario()
         {
@@ -143,6 +143,12 @@ namespace SOLRALOR.Q7.Tests.Generated
                 var data = (CustomerReport)provider.ProvideReportData(null);
                 Assert.Equal("read committed", data.Totals.IsolationLevel);
                 Assert.Equal(1, data.Totals.Region);
+            }
+            using (var provider = Create<NoTransactionProvider>(NoTransactionProvider.Id, cultureName: "de-DE"))
+            {
+                ParameterBase[] p = provider.ProvideParameters();
+                Assert.Equal(150.5m, p[1].ValueObject);
+                Assert.Equal(new DateTime(2024, 12, 31), p[2].ValueObject);
             }
         }
 

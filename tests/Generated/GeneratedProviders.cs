@@ -55,13 +55,13 @@ namespace SOLRALOR.Q7.Tests.Generated
             return provider.ToString();
         }
 
-        public static T Create<T>(string providerId, tLanguage language = tLanguage.en, bool testInstance = false) where T : GeneratedTestProvider
+        public static T Create<T>(string providerId, tLanguage language = tLanguage.en, bool testInstance = false, string cultureName = "") where T : GeneratedTestProvider
         {
             Project.ProjectConfig.SetCurrentLanguageFlag(language);
             var config = project.ProjectConfig.DataProviders[0].DataProvider.Single(p => p.Id == providerId);
             config.ExtraSettings = testInstance ? new[] { new ProjectConfigDataProviderAssemblyDataProviderExtraSetting { Key = "__IsTestInstance", Value = "Yes" } } : new ProjectConfigDataProviderAssemblyDataProviderExtraSetting[0];
             var ai = project.GetAssemblyInformation(project.ProjectConfig.DataProviders[0]);
-            return (T)project.CreateProviderBaseInstance(ai, providerId, CultureInfo.InvariantCulture);
+            return (T)project.CreateProviderBaseInstance(ai, providerId, CultureInfo.GetCultureInfo(cultureName));
         }
 
         public static void InSecondDomain(CrossAppDomainDelegate scenario)
