@@ -50,9 +50,19 @@ namespace DevExpress.XtraPrinting
             {
                 foreach (string[] row in table.GetTextRows())
                 {
-                    writer.WriteLine(string.Join(options.Separator, row));
+                    writer.WriteLine(string.Join(options.Separator, row.Select(field => Quote(field ?? string.Empty, options.Separator))));
                 }
             }
+        }
+
+        /// <summary>
+        /// A field holding the separator, a double quote or a line break is written in double
+        /// quotes, its own double quotes doubled.
+        /// </summary>
+        private static string Quote(string field, string separator)
+        {
+            bool quoted = field.Contains(separator) || field.IndexOfAny(new[] { '"', '\r', '\n' }) >= 0;
+            return quoted ? "\"" + field.Replace("\"", "\"\"") + "\"" : field;
         }
 
         /// <summary>
