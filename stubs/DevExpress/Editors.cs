@@ -1006,7 +1006,15 @@ namespace DevExpress.XtraEditors
 
         internal void OnItemCheck(int index, CheckedListBoxItem item)
         {
-            SyncItems();
+            syncing = true;
+            try
+            {
+                list.SetItemCheckState(index, item.CheckState);
+            }
+            finally
+            {
+                syncing = false;
+            }
             ItemCheck?.Invoke(this, new DevExpress.XtraEditors.Controls.ItemCheckEventArgs(index, item.CheckState));
         }
 
