@@ -70,7 +70,7 @@ namespace SOLRALOR.Q7.Samples
             {
                 return;
             }
-            Func<object, bool> refresh = d => provider.RefreshReportDataSupported && provider.RefreshReportData(d, null);
+            Func<object, bool> refresh = provider.RefreshReportDataSupported ? d => provider.RefreshReportData(d, null) : (Func<object, bool>)null;
             views.TabPages.Clear();
             views.TabPages.Add("Grids");
             views.TabPages[0].Controls.Add(new ucReportGrids(data, refresh, layouts) { Dock = DockStyle.Fill });
