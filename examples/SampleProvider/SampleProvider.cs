@@ -64,6 +64,7 @@ namespace SOLRALOR.Q7.Samples
             string[] countries = Countries.GetValuesByProposalSelection(false);
             var report = new SalesReport();
             long count = 0;
+            wantAbort = false;
 
             foreach (XElement c in doc.Root.Elements("Customer"))
             {
