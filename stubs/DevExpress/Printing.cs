@@ -70,10 +70,9 @@ namespace DevExpress.XtraPrinting
         /// </summary>
         public static void ShowPreview(ITextTable table)
         {
-            var stream = new MemoryStream();
-            ExportToText(table, stream, new TextExportOptions(" | ", Encoding.UTF8));
+            var lines = new[] { table.Title }.Concat(table.GetTextRows().Select(r => string.Join(" | ", r)));
             var preview = new Form() { Text = "Preview - " + table.Title, Width = 700, Height = 500 };
-            preview.Controls.Add(new TextBox() { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, Dock = DockStyle.Fill, Text = table.Title + Environment.NewLine + Encoding.UTF8.GetString(stream.ToArray()).TrimStart('\uFEFF') });
+            preview.Controls.Add(new TextBox() { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, Dock = DockStyle.Fill, Text = string.Join(Environment.NewLine, lines) });
             preview.Show();
         }
 
