@@ -392,7 +392,8 @@ namespace SOLRALOR.Messages
 
 				XmlAttribute attribute = root.Attributes["DefaultLanguage"];
 
-				if (attribute != null)
+				// mergeTextsOnly keeps the container's own default and fallback languages.
+				if (attribute != null && !mergeTextsOnly)
 				{
 					// The indexer throws KeyNotFoundException for a code that is not the first
 					// name of an enum entry or "none".
@@ -403,7 +404,7 @@ namespace SOLRALOR.Messages
 
 				// Fallbacks are replaced only when the file lists at least one. Otherwise the
 				// existing array is kept, and list order becomes lookup priority.
-				if (nodes.Count > 0)
+				if (nodes.Count > 0 && !mergeTextsOnly)
 				{
 					Language_ISO639_1[] languages = new Language_ISO639_1[nodes.Count];
 

@@ -88,6 +88,15 @@ namespace SOLRALOR.Q7.Tests.Base
             Assert.Equal("merged", container.GetMessage("Greeting").Comment);
             Assert.Equal("Tschüss", container["Bye"]);
 
+            container.MergeFromXML(WriteFile(
+@"<Messages xmlns='http://schemas.lorsarix.com/solralor_msgtext' DefaultLanguage='de'>
+  <FallbackLanguage Language='en' />
+  <Message Name='Greeting'><Text Language='es' Text='Hola' /></Message>
+</Messages>"), true);
+            Assert.Equal(Language_ISO639_1.fr, container.DefaultLanguage);
+            Assert.Equal(new[] { Language_ISO639_1.de }, container.FallbackLanguages);
+            Assert.Equal("Hola", container.GetText("Greeting", Language_ISO639_1.es, false, true));
+
             string invalid = WriteFile("<Messages xmlns='http://schemas.lorsarix.com/solralor_msgtext'><Message><Text Language='en' Text='x' /></Message></Messages>");
             Assert.Throws<XmlSchemaValidationException>(() => container.MergeFromXML(invalid, false));
         }
