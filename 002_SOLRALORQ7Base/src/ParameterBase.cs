@@ -228,8 +228,8 @@ namespace SOLRALOR.Q7.Base
                 if (valueProposalsListInternal == value) return;
 
                 valueProposalsListInternal = value;
-                if (valueProposalsListInternal != null && ProposalMultiSelection != null)
-                    ProposalMultiSelection.RemoveWhere(index => index >= valueProposalsListInternal.Count); // clear all selections that are out of range
+                if (valueProposalsListInternal != null && proposalMultiSelection != null)
+                    proposalMultiSelection.RemoveWhere(index => index >= valueProposalsListInternal.Count); // clear all selections that are out of range
 
                 NotifyPropertyChanged("ValueProposalKeys");
                 NotifyPropertyChanged("ValueProposalValues");

@@ -108,6 +108,9 @@ namespace SOLRALOR.Q7.Tests.Base
             Assert.Equal(new[] { 0, 2 }, p.ProposalMultiSelection);
             Assert.Throws<ArgumentOutOfRangeException>(() => p.ProposalMultiSelection = new SortedSet<int> { 5 });
 
+            p.ValueProposalsList = List<decimal?>(3m, 4m);
+            Assert.Equal(new decimal?[] { 3m }, p.GetValuesByProposalSelection(true));
+
             p.ProposalMultiSelection = new SortedSet<int>();
             Assert.True(p.IsNull);
             Assert.Equal("NULL", p.GetCurrentValueAsSqlLiteral(true));
