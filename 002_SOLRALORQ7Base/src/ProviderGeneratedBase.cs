@@ -1578,9 +1578,9 @@ namespace SOLRALOR.Q7.Base
             // dates are formatted with the invariant culture before the lookup.
             string value = Convert.ToString(sourceValue, CultureInfo.InvariantCulture);
 
-            // Only root class descriptions are searched, matched by the simple name of the
+            // Root and nested class descriptions are searched, matched by the simple name of the
             // object's runtime type. An object of any other class returns the untranslated value.
-            DataClassDescription desc = this.dataClassRootDescriptions.Find(d => d.Name == dataClassName);
+            DataClassDescription desc = this.dataClassRootDescriptions.Select(d => d.FindDataClassDescription(dataClassName)).FirstOrDefault(d => d != null);
             if (desc != null)
             {
                 ComputedProperty prop = desc.ComputedProperties.FirstOrDefault(p => p.Name == targetPropertyName);

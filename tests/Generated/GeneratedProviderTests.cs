@@ -105,6 +105,7 @@ namespace SOLRALOR.Q7.Tests.Generated
                 Assert.Null(beta.Rating);
                 Assert.Equal("Active", alpha.StatusText);
                 Assert.Equal("Other", beta.StatusText);
+                Assert.Equal("Very important", ((ProviderContext)provider).TranslateProperty(alpha.Tags[0], "LabelText", alpha.Tags[0].Label));
                 Assert.Equal(3, data.Totals.OrderCount);
                 Assert.Equal(2, data.Totals.Region);
                 Assert.Equal("repeatable read", data.Totals.IsolationLevel);
