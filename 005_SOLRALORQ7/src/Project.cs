@@ -308,6 +308,7 @@ namespace SOLRALOR.Q7
         bool loadedFromUnpacked = false;
 
         private string baseTempDirectory;
+        private string unpackedProjectDirectory;
 
         private MessageContainer messages;
 
@@ -657,6 +658,7 @@ namespace SOLRALOR.Q7
                 this.ProjectConfig = this.ReadProjectConfig(ms);
             }
             string baseDir = Path.GetDirectoryName(fromFile);
+            unpackedProjectDirectory = baseDir;
             foreach (var projectConfigDataProviderAssembly in this.ProjectConfig.DataProviders)
             {
                 var ai = new AssemblyInformation(projectConfigDataProviderAssembly, baseDir, SUBFOLDERNAME_DATAPROVIDERS, false);
@@ -807,10 +809,10 @@ namespace SOLRALOR.Q7
 
         public string GetPhysicalReportFilePath(tFileReference fileReference)
         {
-            // Unpacked projects have no temp project directory, so the path falls back to the base
-            // temp directory. Guid.Parse throws FormatException for an Id that is not a GUID. The
+            // Unpacked projects have no temp project directory; their reports lie in the project
+            // folder. Guid.Parse throws FormatException for an Id that is not a GUID. The
             // file name is always 32 hex digits without dashes.
-            return Path.Combine(this.TempProjectDirectory ?? this.baseTempDirectory, SUBFOLDERNAME_REPORTS, GuidToString4FileName(Guid.Parse(fileReference.Id)));
+            return Path.Combine(this.TempProjectDirectory ?? this.unpackedProjectDirectory, SUBFOLDERNAME_REPORTS, GuidToString4FileName(Guid.Parse(fileReference.Id)));
         }
 
         public static string GuidToString4Xml(Guid g)

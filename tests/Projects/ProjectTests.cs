@@ -53,7 +53,7 @@ namespace SOLRALOR.Q7.Tests.Projects
         public void OpensUnpackedFolder()
         {
             string folder = TestPaths.SampleProjectFolder;
-            using (Project project = Project.LoadProject(Path.Combine(folder, "ProjectConfig.xml"), folder, Project.LoadMode.FromUnpackedProject))
+            using (Project project = Project.LoadProject(Path.Combine(folder, "ProjectConfig.xml"), null, Project.LoadMode.FromUnpackedProject))
             {
                 Assert.Null(project.TempProjectDirectory);
                 AssertProviderLoadsData(project);
