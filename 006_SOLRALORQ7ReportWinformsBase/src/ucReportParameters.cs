@@ -239,7 +239,9 @@ namespace SOLRALOR.Q7.ReportWinformsBase
 			public void cb_EditValueChanged(object sender, EventArgs e)
 			{
 				// The calendar combo is bound with DataSourceUpdateMode.Never, so its value is
-				// copied to the parameter here.
+				// copied to the parameter here. Before pb is assigned, the value came from the
+				// parameter itself.
+				if (pb == null) return;
 				pb.ValueObject = (sender as BaseEdit).EditValue;
 				Changed(sender);
 			}

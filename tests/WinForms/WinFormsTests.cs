@@ -70,9 +70,8 @@ namespace SOLRALOR.Q7.Tests.WinForms
             string shown = null;
             using (var form = new HostForm())
             {
-                var panel = new ucReportParameters(provider, message => shown = message) { Dock = DockStyle.Fill };
+                var panel = new ucReportParameters(provider, message => shown = message) { Dock = DockStyle.Fill, Parent = form };
                 panel.InitParameterControls();
-                panel.Parent = form;
                 Assert.Equal(6, panel.ParametersCount);
                 Assert.Equal(new[] { typeof(TextEdit), typeof(DateEdit), typeof(ImageComboBoxEdit), typeof(CustomComboBoxEdit), typeof(CheckedListBoxControl), typeof(ComboBoxEditWithCalendar) },
                     panel.FlowLayoutPanel.Controls.Cast<Control>().Select(g => g.Controls.OfType<BaseControl>().Single(c => !(c is CheckEdit)).GetType()));
