@@ -49,7 +49,7 @@ namespace SOLRALOR.Q7.Base
                 // we need to get the value before the change for the below to work correctly
                 bool oldIsNull = IsNull;
 
-                // Turning Nullable off always resets Value to an empty string, discarding any
+                // Turning Nullable off resets a null Value to an empty string and keeps any
                 // current text.
                 base.Nullable = value;
 
@@ -58,8 +58,8 @@ namespace SOLRALOR.Q7.Base
                     if(oldIsNull)
                     {
                         turnEmptyOrWhitespaceToNull = false;
+                        Value = string.Empty;
                     }
-                    Value = string.Empty;
                 }
             }
         }
