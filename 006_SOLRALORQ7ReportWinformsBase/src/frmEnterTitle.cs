@@ -43,6 +43,7 @@ namespace SOLRALOR.Q7.ReportWinformsBase
             // EditValueChanged, which uses both fields.
             frmEnterTitle.edTitle.Text = currentText;
             frmEnterTitle.ShowDialog();
+            frmEnterTitle.Dispose();
         }
     }
 }
