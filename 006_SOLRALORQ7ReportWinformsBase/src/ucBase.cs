@@ -112,6 +112,7 @@ namespace SOLRALOR.Q7.ReportWinformsBase
 
             };
             e.Painter.DrawCaption(e.Info, c.Text, e.Info.AppearanceCaption.Font, e.Cache.GetSolidBrush(e.Info.AppearanceCaption.ForeColor), e.CaptionBounds, sf);
+            sf.Dispose();
             // Recomputed on every caption paint, 5 pixels in from the caption's right edge and 5
             // down; the mouse handlers test against the rectangle from the last paint, so before
             // the first paint it is empty and no hit registers.
