@@ -368,8 +368,7 @@ namespace SOLRALOR.Q7.ReportWinformsBase {
 		}
 		private void miExport_Click(Object sender,EventArgs e) {
 			if (sender is DXMenuItem dxmi && dxmi.Tag is Tuple<GridView,PrintingSystemCommand> plos_tuple && plos_tuple.Item1 is GridView gv) {
-				// The printing system is added to components, so it is disposed together with this
-				// control.
+				// The printing system and print control are disposed once the export is written.
 				var ps=new PrintingSystem(components);
 				var plos=new DevExpress.XtraPrinting.PrintableComponentLink(ps);
 				ps.Links.Add(plos);
@@ -378,6 +377,8 @@ namespace SOLRALOR.Q7.ReportWinformsBase {
 				// The document must be created before an export command can act on it.
 				plos.CreateDocument();
 				pc.PrintingSystem.ExecCommand(plos_tuple.Item2);
+				pc.Dispose();
+				ps.Dispose();
 			}
 		}
 		private void miClipboard_Click(Object sender,EventArgs e) {
