@@ -634,7 +634,7 @@ namespace SOLRALOR.Q7.ReportWinformsBase
                 PivotGridControlEx pg = pgt != null ? pgt.Item1 : null;
                 if (pg != null)
                 {
-                    // Passing components makes the printing system get disposed with this control.
+                    // The printing system and print control are disposed once the export is written.
                     PrintingSystem ps = new PrintingSystem(components);
                     PrintableComponentLink linkGrid = new PrintableComponentLink(ps);
                     ps.Links.Add(linkGrid);
@@ -647,6 +647,8 @@ namespace SOLRALOR.Q7.ReportWinformsBase
                     // The document must be created before the export command runs, or there is
                     // nothing to export.
                     pc.PrintingSystem.ExecCommand(pgt.Item2);
+                    pc.Dispose();
+                    ps.Dispose();
                 }
             }
         }
