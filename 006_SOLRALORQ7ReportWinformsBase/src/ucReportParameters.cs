@@ -314,6 +314,13 @@ namespace SOLRALOR.Q7.ReportWinformsBase
 		}
 		public void InitParameterControls()
 		{
+			// A rebuild disposes the old groups with their editors, and the menus that the list
+			// boxes do not own.
+			foreach (var old in paramInfos ?? new List<ParamInfo>())
+			{
+				old.ctrl.ContextMenuStrip?.Dispose();
+				old.grp.Dispose();
+			}
 			flowLayoutPanel.Controls.Clear();
 			paramInfos = new List<ParamInfo>();
 			toolTip.RemoveAll();
