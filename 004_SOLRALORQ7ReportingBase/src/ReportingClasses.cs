@@ -89,6 +89,8 @@ namespace SOLRALOR.Q7.ReportingBase
                 else if (typeof(IList).IsAssignableFrom(propertyInfo.PropertyType) &&
                     propertyInfo.PropertyType.IsGenericType)
                     SubDataClassType = propertyInfo.PropertyType.GetGenericArguments()[0];
+                else if (propertyInfo.PropertyType.IsArray)
+                    SubDataClassType = propertyInfo.PropertyType.GetElementType();
                 else SubDataClassType = typeof(object);
             }
 
