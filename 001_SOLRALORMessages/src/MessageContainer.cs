@@ -330,14 +330,14 @@ namespace SOLRALOR.Messages
 		/// <param name="mergeTextsOnly"></param>
 		public void MergeFromXML(string fileName, bool mergeTextsOnly)
 		{
-			using (XmlTextReader stream = new XmlTextReader(fileName))
+			using (XmlTextReader reader = new XmlTextReader(fileName))
 			{
 				// DTDs are ignored and external resolution is disabled, so the file cannot pull in
 				// outside entities before schema validation.
-				stream.DtdProcessing = DtdProcessing.Ignore;
-				stream.XmlResolver = null;
+				reader.DtdProcessing = DtdProcessing.Ignore;
+				reader.XmlResolver = null;
 
-				MergeFromXML(stream, mergeTextsOnly);
+				MergeFromXML(reader, mergeTextsOnly);
 			}
 		}
 
@@ -348,13 +348,13 @@ namespace SOLRALOR.Messages
 		/// <param name="mergeTextsOnly"></param>
 		public void MergeFromXML(XmlReader messageData, bool mergeTextsOnly)
 		{
-			using (XmlReader stream = GetSchema())
+			using (XmlReader schemaReader = GetSchema())
 			{
 				XmlReaderSettings settings = new XmlReaderSettings();
 
 				// A null target namespace takes it from the schema itself. Documents in any other
 				// namespace fail validation or the root checks below.
-				settings.Schemas.Add((String)null, stream);
+				settings.Schemas.Add(null, schemaReader);
 				settings.ValidationType = ValidationType.Schema;
 				settings.IgnoreWhitespace = true;
 				// CloseInput makes the validating reader close the caller's messageData when it is
@@ -408,9 +408,9 @@ namespace SOLRALOR.Messages
 				{
 					Language_ISO639_1[] languages = new Language_ISO639_1[nodes.Count];
 
-					for (int count = 0; count < nodes.Count; count++)
+					for (int index = 0; index < nodes.Count; index++)
 					{
-						languages[count] = codeToLanguage[nodes[count].Attributes["Language"].Value];
+						languages[index] = codeToLanguage[nodes[index].Attributes["Language"].Value];
 					}
 
 					FallbackLanguages = languages;

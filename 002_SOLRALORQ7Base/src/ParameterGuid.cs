@@ -33,7 +33,7 @@ namespace SOLRALOR.Q7.Base
 
             // Any other input goes through its string form, so a malformed string makes Guid.Parse
             // throw FormatException.
-            return (Guid)Guid.Parse(fromObject.ToString());
+            return Guid.Parse(fromObject.ToString());
         }
     }
 
@@ -72,7 +72,7 @@ namespace SOLRALOR.Q7.Base
 
             if (fromObject is Guid)
             {
-                return (Guid?)((Guid)fromObject);
+                return (Guid)fromObject;
             }
 
             // A boxed Guid? arrives as a boxed Guid or as null, so this branch adds nothing to the
@@ -90,7 +90,7 @@ namespace SOLRALOR.Q7.Base
                 return null;
             }
 
-            return (Guid?)Guid.Parse(s);
+            return Guid.Parse(s);
         }
     }
 }

@@ -28,7 +28,7 @@ namespace SOLRALOR.Q7.Base
 
             // The format provider decides group and sign symbols, so "1,000" may parse or fail
             // depending on culture.
-            return (int)Int32.Parse(fromObject.ToString(), formatProvider);
+            return Int32.Parse(fromObject.ToString(), formatProvider);
         }
     }
 
@@ -66,7 +66,7 @@ namespace SOLRALOR.Q7.Base
 
             if (fromObject is int)
             {
-                return (int?)((int)fromObject);
+                return (int)fromObject;
             }
 
             if (fromObject is int?)
@@ -81,7 +81,7 @@ namespace SOLRALOR.Q7.Base
             }
 
             // Values outside the Int32 range make Int32.Parse throw OverflowException.
-            return (int?)Int32.Parse(s, formatProvider);
+            return Int32.Parse(s, formatProvider);
         }
     }
 }
