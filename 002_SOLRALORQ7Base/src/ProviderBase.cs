@@ -154,7 +154,7 @@ namespace SOLRALOR.Q7.Base
 
                 if (pb.AllowMultiselectFromProposals)
                 {
-                    object[] oo = pb.ValueProposalValues;
+                    object[] proposalValues = pb.ValueProposalValues;
                     // Multiselect writes one element per selected proposal, all with the same
                     // Name. No selection writes no element at all.
                     foreach (int idx in pb.ProposalMultiSelection)
@@ -162,7 +162,7 @@ namespace SOLRALOR.Q7.Base
                         xeParameter = AddElement(pb);
                         // Invariant culture, so the XML reads back the same whatever the format
                         // provider is.
-                        xeParameter.Value = Convert.ToString(oo[idx], CultureInfo.InvariantCulture);
+                        xeParameter.Value = Convert.ToString(proposalValues[idx], CultureInfo.InvariantCulture);
                         xeParameters.Add(xeParameter);
                     }
                     continue;
@@ -236,9 +236,9 @@ namespace SOLRALOR.Q7.Base
             {
                 XElement parameterElement = parameterElements[i];
                 // An element without a Name attribute throws NullReferenceException.
-                string par_name = parameterElement.Attribute("Name").Value;
+                string parameterName = parameterElement.Attribute("Name").Value;
 
-                if (par_name != previousName)
+                if (parameterName != previousName)
                 {
                     // Validation runs each time the name changes, so each parameter is validated
                     // after the previous one is set. Its result is ignored, and the last parameter
@@ -248,21 +248,21 @@ namespace SOLRALOR.Q7.Base
                         string msg;
                         ValidateParameters(out msg);
                     }
-                    previousName = par_name;
+                    previousName = parameterName;
                 }
 
                 // SingleOrDefault throws if two parameters share the same name.
-                ParameterBase parameter = parameters.SingleOrDefault(p => p.Name == par_name);
+                ParameterBase parameter = parameters.SingleOrDefault(p => p.Name == parameterName);
                 if (parameter == null)
                 {
-                    throw new ArgumentException("Parameter with Name='" + par_name + "' cannot be found");
+                    throw new ArgumentException("Parameter with Name='" + parameterName + "' cannot be found");
                 }
 
                 if (parameterElement.Attribute("SetNull") != null && parameterElement.Attribute("SetNull").Value.Equals("true", StringComparison.InvariantCultureIgnoreCase))
                 {
                     if (!parameter.Nullable)
                     {
-                        throw new ArgumentException("Parameter with Name='" + par_name + "' is not nullable");
+                        throw new ArgumentException("Parameter with Name='" + parameterName + "' is not nullable");
                     }
 
                     parameter.SetNull();
@@ -282,9 +282,9 @@ namespace SOLRALOR.Q7.Base
                         {
                             // Consumes the following elements with the same name that are not
                             // SetNull, and advances i so the outer loop skips them.
-                            for(int nn = i + 1; nn < parameterElements.Count; nn++)
+                            for(int next = i + 1; next < parameterElements.Count; next++)
                             {
-                                XElement parameterElementMultisel = parameterElements[nn];
+                                XElement parameterElementMultisel = parameterElements[next];
                                 if(parameterElementMultisel.Attribute("Name").Value != previousName ||
                                     (parameterElementMultisel.Attribute("SetNull") != null && parameterElementMultisel.Attribute("SetNull").Value.Equals("true", StringComparison.InvariantCultureIgnoreCase)))
                                 {
@@ -319,7 +319,7 @@ namespace SOLRALOR.Q7.Base
                         }
                         else if (pairs.Values[0] < 0)
                         {
-                            throw new ArgumentException("Parameter with Name='" + par_name + "' cannot be assigned to because the provided value is not on the proposal list");
+                            throw new ArgumentException("Parameter with Name='" + parameterName + "' cannot be assigned to because the provided value is not on the proposal list");
                         }
                         else
                         {
@@ -337,7 +337,7 @@ namespace SOLRALOR.Q7.Base
                 {
                     // Any failure, including the proposal-list ArgumentException above, is wrapped
                     // with the parameter name.
-                    throw new ApplicationException("Exception setting Parameter with Name='" + par_name + "'", ex);
+                    throw new ApplicationException("Exception setting Parameter with Name='" + parameterName + "'", ex);
                 }
             }
         }

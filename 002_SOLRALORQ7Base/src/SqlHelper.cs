@@ -161,14 +161,14 @@ namespace SOLRALOR.Q7.Base
             {
                 throw new System.ArgumentException("When treatLowercase is true, all parameter key names must be provided in lower case");
             }
-            List<Fragment> ufrags = new List<Fragment>();
+            List<Fragment> fragments = new List<Fragment>();
             Stack<Fragment> ifStack = new Stack<Fragment>();
             // First pass: split the template into text fragments and If/Else/Endif markers. Else
             // and Endif are linked through RefIf to the If they belong to, which is tracked on a
             // stack for nesting.
             for (int i = 0; i < sql.Length; )
             {
-                int line, liner, lineend;
+                int markerPos, textLength, nextPos;
                 int ifpos = sql.IndexOf("{" + escapeSequence + "if", i);
                 int elsepos = sql.IndexOf("{" + escapeSequence + "else}", i);
                 int endifpos = sql.IndexOf("{" + escapeSequence + "endif}", i);
@@ -179,24 +179,24 @@ namespace SOLRALOR.Q7.Base
                 Fragment ifFrag = null;
                 if (ifpos < elsepos && ifpos < endifpos)
                 {
-                    line = ifpos;
-                    int eb = sql.IndexOf('}', line);
-                    if (eb < 0)
+                    markerPos = ifpos;
+                    int closingBrace = sql.IndexOf('}', markerPos);
+                    if (closingBrace < 0)
                     {
                         throw new System.ArgumentException("Curly bracket not closed in if-condition");
                     }
                     // The 3 is the length of "{if"; the expression runs up to the first closing
                     // brace, so it must not contain '}'.
-                    exprIf = sql.Substring(line + escapeSequence.Length + 3, eb - line - escapeSequence.Length - 3).Trim();
-                    liner = line - i;
-                    lineend = eb + 1;
+                    exprIf = sql.Substring(markerPos + escapeSequence.Length + 3, closingBrace - markerPos - escapeSequence.Length - 3).Trim();
+                    textLength = markerPos - i;
+                    nextPos = closingBrace + 1;
                 }
                 else if (elsepos < ifpos && elsepos < endifpos)
                 {
-                    line = elsepos;
-                    liner = line - i;
+                    markerPos = elsepos;
+                    textLength = markerPos - i;
                     // Advances past "{$else}", which is escape length + 6 characters.
-                    lineend = line + escapeSequence.Length + 6;
+                    nextPos = markerPos + escapeSequence.Length + 6;
                     if (ifStack.Count == 0)
                     {
                         throw new System.ArgumentException("else without if");
@@ -209,10 +209,10 @@ namespace SOLRALOR.Q7.Base
                 }
                 else if (endifpos < ifpos && endifpos < elsepos)
                 {
-                    line = endifpos;
-                    liner = line - i;
+                    markerPos = endifpos;
+                    textLength = markerPos - i;
                     // Advances past "{$endif}", which is escape length + 7 characters.
-                    lineend = line + escapeSequence.Length + 7;
+                    nextPos = markerPos + escapeSequence.Length + 7;
                     if (ifStack.Count == 0)
                     {
                         throw new System.ArgumentException("endif without if");
@@ -221,29 +221,29 @@ namespace SOLRALOR.Q7.Base
                 }
                 else
                 {
-                    line = -1;
-                    liner = sql.Length - i;
-                    lineend = sql.Length;
+                    markerPos = -1;
+                    textLength = sql.Length - i;
+                    nextPos = sql.Length;
                 }
-                if (liner > 0)
-                    ufrags.Add(new Fragment { Condition = Condition.Unconditional, Text = sql.Substring(i, liner) });
+                if (textLength > 0)
+                    fragments.Add(new Fragment { Condition = Condition.Unconditional, Text = sql.Substring(i, textLength) });
 
-                if (line >= 0)
+                if (markerPos >= 0)
                 {
-                    Fragment ifelif = new Fragment { Condition = (line == ifpos ? Condition.If : (line == elsepos ? Condition.Else : Condition.Endif)), Text = exprIf, RefIf = ifFrag };
-                    ufrags.Add(ifelif);
-                    switch (ifelif.Condition)
+                    Fragment marker = new Fragment { Condition = (markerPos == ifpos ? Condition.If : (markerPos == elsepos ? Condition.Else : Condition.Endif)), Text = exprIf, RefIf = ifFrag };
+                    fragments.Add(marker);
+                    switch (marker.Condition)
                     {
                         case Condition.If:
-                            ifStack.Push(ifelif);
+                            ifStack.Push(marker);
                             break;
                         case Condition.Else:
-                            ifelif.RefIf.HasElse = true;
+                            marker.RefIf.HasElse = true;
                             break;
                     }
                 }
 
-                i = lineend;
+                i = nextPos;
             }
             if (ifStack.Count > 0)
             {
@@ -252,9 +252,9 @@ namespace SOLRALOR.Q7.Base
             StringBuilder sb = new StringBuilder();
             // Second pass: output the fragments, skipping over whole branches by following the
             // RefIf links.
-            for (int i = 0; i < ufrags.Count; i++)
+            for (int i = 0; i < fragments.Count; i++)
             {
-                Fragment f = ufrags[i];
+                Fragment f = fragments[i];
                 switch (f.Condition)
                 {
                     case Condition.Unconditional:
@@ -268,8 +268,8 @@ namespace SOLRALOR.Q7.Base
                             do
                             {
                                 i++;
-                            } while (ufrags[i].RefIf != f);
-                            if (ufrags[i].Condition == Condition.Else)
+                            } while (fragments[i].RefIf != f);
+                            if (fragments[i].Condition == Condition.Else)
                             {
                                 // Continue runs i++ past the Else, so its branch is emitted.
                                 continue;
@@ -282,7 +282,7 @@ namespace SOLRALOR.Q7.Base
                         do
                         {
                             i++;
-                        } while (ufrags[i].RefIf != f.RefIf);
+                        } while (fragments[i].RefIf != f.RefIf);
                         break;
                     case Condition.Endif:
                         break;
