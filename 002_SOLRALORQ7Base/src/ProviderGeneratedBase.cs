@@ -335,12 +335,12 @@ namespace SOLRALOR.Q7.Base
                 }
 
                 pb.IsUIVisible = isUIVisible;
-                var xaLHF = xeParameter.Attribute("ListBoxHeightFactor");
-                if (xaLHF != null)
+                var xaListBoxHeightFactor = xeParameter.Attribute("ListBoxHeightFactor");
+                if (xaListBoxHeightFactor != null)
                 {
                     // The factor is parsed with the invariant culture, so "1.5" means one and a
                     // half regardless of the user's locale.
-                    pb.ListBoxHeightFactor = Double.Parse(xaLHF.Value, CultureInfo.InvariantCulture);
+                    pb.ListBoxHeightFactor = Double.Parse(xaListBoxHeightFactor.Value, CultureInfo.InvariantCulture);
                 }
 
                 pb.Title = GetMatchingLanguageText(xeParameter.XPathSelectElements("./Titles/Title"));
@@ -612,7 +612,7 @@ namespace SOLRALOR.Q7.Base
                 {
                     // Parameter names are matched ignoring case here, while the dependency order
                     // is built with the exact-case comparison in IsDependentOn.
-                    System.Collections.Generic.IList<ParameterBase> necessary_parameters = parametersAndProposalCommands.Keys.Where(pb => command_data.DependsOnParameters.Any(n => n.Equals(pb.Name, StringComparison.InvariantCultureIgnoreCase))).ToList();
+                    IList<ParameterBase> necessary_parameters = parametersAndProposalCommands.Keys.Where(pb => command_data.DependsOnParameters.Any(n => n.Equals(pb.Name, StringComparison.InvariantCultureIgnoreCase))).ToList();
 
                     // SQL should typically be executed only once here (hense no caching); the next call shouldn't occur until all DB resources are closed
                     long effectiveRowCount = 0;
@@ -833,15 +833,15 @@ namespace SOLRALOR.Q7.Base
                                                 continue;
                                             }
 
-                                            string message2 = rdr[0].ToString();
-                                            if (!string.IsNullOrWhiteSpace(message2))
+                                            string rowMessage = rdr[0].ToString();
+                                            if (!string.IsNullOrWhiteSpace(rowMessage))
                                             {
                                                 if (messages == null)
                                                 {
                                                     messages = new List<string>();
                                                 }
 
-                                                messages.Add(message2);
+                                                messages.Add(rowMessage);
                                             }
                                         }
                                     }
@@ -1217,7 +1217,7 @@ namespace SOLRALOR.Q7.Base
                     else if (parameter.DbType == DbType.Decimal)
                     {
                         // For 1.1 compatibility: http://support.microsoft.com/default.aspx/kb/822978/en-us
-                        parameter.Precision = (byte)18;
+                        parameter.Precision = 18;
                         // Decimal parameters always get precision 18 and scale 6, whatever the
                         // value. Digits beyond six decimals are subject to the provider's
                         // rounding.
