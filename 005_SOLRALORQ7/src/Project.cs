@@ -266,7 +266,7 @@ namespace SOLRALOR.Q7
                 AssemblyLoaded = null;
                 providerBaseSubTypesById = null;
                 LoadMessage = null;
-                int bkgen = currentFolderGeneration;
+                int previousGeneration = currentFolderGeneration;
                 currentFolderGeneration = nextfolderGeneration++;
                 try
                 {
@@ -274,7 +274,7 @@ namespace SOLRALOR.Q7
                 }
                 catch
                 {
-                    currentFolderGeneration = bkgen;
+                    currentFolderGeneration = previousGeneration;
                     throw;
                 }
             }
@@ -577,10 +577,10 @@ namespace SOLRALOR.Q7
                 // this stream and the zip reader never closes the handle held by
                 // projectFileStream. The project file stays open and locked against writers for
                 // the life of this instance.
-                using (var ms0 = new FileStream(new SafeFileHandle(projectFileStream.SafeFileHandle.DangerousGetHandle(), false), FileAccess.Read))
+                using (var archiveStream = new FileStream(new SafeFileHandle(projectFileStream.SafeFileHandle.DangerousGetHandle(), false), FileAccess.Read))
                 {
-                    ms0.Seek(0, SeekOrigin.Begin);
-                    using (var zf = ZipFile.Read(ms0))
+                    archiveStream.Seek(0, SeekOrigin.Begin);
+                    using (var zf = ZipFile.Read(archiveStream))
                     {
                         var entry = zf[Project.CONFIG_FILE_NAME];
                         if (entry == null)
@@ -598,10 +598,10 @@ namespace SOLRALOR.Q7
                         // The marker is written before anything is extracted. If extraction fails
                         // part way, a later Dispose, even from the finalizer, can still remove the
                         // folder.
-                        using (var sr=new StreamWriter(Path.Combine(TempProjectDirectory, Q7MAY_DELETE_MAGIC), false))
+                        using (var writer = new StreamWriter(Path.Combine(TempProjectDirectory, Q7MAY_DELETE_MAGIC), false))
                         {
-                            sr.WriteLine("This folder and its content was created automatically to hold temporary subfolders and files for the SQLDatabaseReporting7 Reporting software");
-                            sr.WriteLine("Please note that unless this file is removed/deleted/renamed from this directory, this directory and all its content may get deleted automatically by SQLDatabaseReporting7.");
+                            writer.WriteLine("This folder and its content was created automatically to hold temporary subfolders and files for the SQLDatabaseReporting7 Reporting software");
+                            writer.WriteLine("Please note that unless this file is removed/deleted/renamed from this directory, this directory and all its content may get deleted automatically by SQLDatabaseReporting7.");
                         }
 
                         foreach (var projectConfigDataProviderAssembly in this.ProjectConfig.DataProviders)
@@ -653,9 +653,9 @@ namespace SOLRALOR.Q7
         protected virtual void LoadUnpackedProject(string fromFile)
         {
             loadedFromUnpacked = true;
-            using (var ms = new FileStream(fromFile, FileMode.Open, FileAccess.ReadWrite, FileShare.Read | FileShare.Inheritable))
+            using (var configStream = new FileStream(fromFile, FileMode.Open, FileAccess.ReadWrite, FileShare.Read | FileShare.Inheritable))
             {
-                this.ProjectConfig = this.ReadProjectConfig(ms);
+                this.ProjectConfig = this.ReadProjectConfig(configStream);
             }
             string baseDir = Path.GetDirectoryName(fromFile);
             unpackedProjectDirectory = baseDir;
@@ -756,7 +756,7 @@ namespace SOLRALOR.Q7
 
         public AssemblyInformation GetAssemblyInformationForReport(string reportId, out string dataProviderId)
         {
-            AssemblyInformation rav = null;
+            AssemblyInformation assemblyInformation = null;
             dataProviderId = null;
             if (this.ProjectConfig.DataProviders != null && this.ProjectConfig.Reports != null)
             {
@@ -770,14 +770,14 @@ namespace SOLRALOR.Q7
                     dataProviderId = rep.DataProviderId;
                     // Throws when more than one assembly declares the provider Id. dataProviderId
                     // is set even if no assembly matches.
-                    var prjox = this.ProjectConfig.DataProviders.Where(a => a.DataProvider.Any(dp => dp.Id.Equals(rep.DataProviderId))).SingleOrDefault();
-                    if (prjox != null)
+                    var providerAssembly = this.ProjectConfig.DataProviders.Where(a => a.DataProvider.Any(dp => dp.Id.Equals(rep.DataProviderId))).SingleOrDefault();
+                    if (providerAssembly != null)
                     {
-                        rav = GetAssemblyInformation(prjox);
+                        assemblyInformation = GetAssemblyInformation(providerAssembly);
                     }
                 }
             }
-            return rav;
+            return assemblyInformation;
         }
 
         public ProviderBase CreateProviderBaseInstance(AssemblyInformation assemblyInformation, string dataProviderId, CultureInfo formatProvider)

@@ -187,26 +187,26 @@ public class ProjectConfig {
       ProjectConfigConnectionProfile connp_current = (from cp in this.ConnectionProfiles where cp.IsCurrent select cp).FirstOrDefault();
       ProjectConfigLanguage lang_current = (from lang in this.Languages where lang.IsCurrent select lang).FirstOrDefault();
 
-      List<ProjectConfigConnectionProfile> connp_healthy = this.ConnectionProfiles.ToList();
-      int idx = connp_healthy.FindIndex(delegate(ProjectConfigConnectionProfile cp) { return cp == connp_current; });
+      List<ProjectConfigConnectionProfile> profilesByPriority = this.ConnectionProfiles.ToList();
+      int idx = profilesByPriority.FindIndex(delegate(ProjectConfigConnectionProfile cp) { return cp == connp_current; });
       if (idx > 0) {
-        ProjectConfigConnectionProfile connp_current_prev = connp_healthy[idx];
-        connp_healthy.RemoveAt(idx);
-        connp_healthy.Insert(0, connp_current_prev);
+        ProjectConfigConnectionProfile connp_current_prev = profilesByPriority[idx];
+        profilesByPriority.RemoveAt(idx);
+        profilesByPriority.Insert(0, connp_current_prev);
       }
 
-      List<ProjectConfigLanguage> lang_healthy = this.Languages.ToList();
+      List<ProjectConfigLanguage> languagesByPriority = this.Languages.ToList();
 
-      if (lang_current == null || (idx = lang_healthy.FindIndex(delegate(ProjectConfigLanguage lang) { return lang == lang_current; })) < 0) {
-        lang_healthy.Insert(0, null);
+      if (lang_current == null || (idx = languagesByPriority.FindIndex(delegate(ProjectConfigLanguage lang) { return lang == lang_current; })) < 0) {
+        languagesByPriority.Insert(0, null);
       } else {
-        ProjectConfigLanguage lang_current_prev = lang_healthy[idx];
-        lang_healthy.RemoveAt(idx);
-        lang_healthy.Insert(0, lang_current_prev);
-        lang_healthy.Add(null);
+        ProjectConfigLanguage lang_current_prev = languagesByPriority[idx];
+        languagesByPriority.RemoveAt(idx);
+        languagesByPriority.Insert(0, lang_current_prev);
+        languagesByPriority.Add(null);
       }
 
-      foreach (ProjectConfigConnectionProfile connp in connp_healthy) {
+      foreach (ProjectConfigConnectionProfile connp in profilesByPriority) {
 
         List<ProjectConfigConnectionStringValue> connstrinfo_values = (from v in projectConfigConnectionString.Value where v.Profile == connp.Name select v).ToList();
 
@@ -215,7 +215,7 @@ public class ProjectConfig {
         }
 
         ProjectConfigConnectionStringValue result_pccsv = null;
-        foreach (ProjectConfigLanguage lang in lang_healthy) {
+        foreach (ProjectConfigLanguage lang in languagesByPriority) {
 
           if (lang == null) {
             result_pccsv = (from v in connstrinfo_values where !v.LanguageSpecificSpecified select v).FirstOrDefault();
