@@ -29,7 +29,7 @@ namespace SOLRALOR.Q7.ReportWinformsBase
             // dates from the calendar.
             get =>
                 Properties.Items.OfType<CustomComboBoxItem>().
-                           FirstOrDefault(item2 => Equals(item2.Value, EditValue));
+                           FirstOrDefault(item => Equals(item.Value, EditValue));
             set => base.SelectedItem = value;
         }
 

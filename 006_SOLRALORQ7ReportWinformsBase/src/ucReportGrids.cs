@@ -367,16 +367,16 @@ namespace SOLRALOR.Q7.ReportWinformsBase {
 			}
 		}
 		private void miExport_Click(Object sender,EventArgs e) {
-			if (sender is DXMenuItem dxmi && dxmi.Tag is Tuple<GridView,PrintingSystemCommand> plos_tuple && plos_tuple.Item1 is GridView gv) {
+			if (sender is DXMenuItem dxmi && dxmi.Tag is Tuple<GridView,PrintingSystemCommand> export_tuple && export_tuple.Item1 is GridView gv) {
 				// The printing system and print control are disposed once the export is written.
 				var ps=new PrintingSystem(components);
-				var plos=new DevExpress.XtraPrinting.PrintableComponentLink(ps);
-				ps.Links.Add(plos);
-				plos.Component=gv.GridControl;
-				var pc=new DevExpress.XtraPrinting.Control.PrintControl { PrintingSystem=plos.PrintingSystem };
+				var link=new DevExpress.XtraPrinting.PrintableComponentLink(ps);
+				ps.Links.Add(link);
+				link.Component=gv.GridControl;
+				var pc=new DevExpress.XtraPrinting.Control.PrintControl { PrintingSystem=link.PrintingSystem };
 				// The document must be created before an export command can act on it.
-				plos.CreateDocument();
-				pc.PrintingSystem.ExecCommand(plos_tuple.Item2);
+				link.CreateDocument();
+				pc.PrintingSystem.ExecCommand(export_tuple.Item2);
 				pc.Dispose();
 				ps.Dispose();
 			}

@@ -131,7 +131,7 @@ namespace SOLRALOR.Q7.ReportWinformsBase
 						cb.Properties.Items.Clear();
 						for (int i = 0; i < pb.ValueProposalKeys.Length; i++)
 						{
-							cb.Properties.Items.Add(new CustomComboBoxItem { DisplayText = pb.ValueProposalKeys[i], Value = ((object[])pb.ValueProposalValues)[i] });
+							cb.Properties.Items.Add(new CustomComboBoxItem { DisplayText = pb.ValueProposalKeys[i], Value = pb.ValueProposalValues[i] });
 						}
 					}
 					finally
@@ -142,8 +142,8 @@ namespace SOLRALOR.Q7.ReportWinformsBase
 					// that matches none of them is replaced by the first proposal.
 					if (!pb.AllowEnterOtherValue)
 					{
-						if (!pb.IsNull && ((object[])pb.ValueProposalValues).Length > 0 && !((object[])pb.ValueProposalValues).Any(o => o.Equals(pb.ValueObject)))
-							cb.EditValue = ((object[])pb.ValueProposalValues)[0];
+						if (!pb.IsNull && pb.ValueProposalValues.Length > 0 && !pb.ValueProposalValues.Any(o => o.Equals(pb.ValueObject)))
+							cb.EditValue = pb.ValueProposalValues[0];
 					}
 				}
 			}

@@ -96,9 +96,9 @@ namespace SOLRALOR.Q7.ReportWinformsBase
             }
 
             this.pivotGrids = new List<PivotGridControlEx>();
-            int errors;
+            int cacheId;
             DataClassInfos.SubDataClassInfo[] subDataClassInfos =
-                this.dataClassInfos.GetSubDataClassInfos(this.data.GetType(), out errors);
+                this.dataClassInfos.GetSubDataClassInfos(this.data.GetType(), out cacheId);
             foreach (DataClassInfos.SubDataClassInfo sdci in subDataClassInfos)
             {
                 // Singleton properties hold a single object, not a collection, so they get no tab
@@ -174,11 +174,11 @@ namespace SOLRALOR.Q7.ReportWinformsBase
                                 // kept unless the user chooses otherwise.
                                 if (this.layoutRepository != null)
                                 {
-                                    string ns = !string.IsNullOrEmpty(kvLanguage) ?
+                                    string language = !string.IsNullOrEmpty(kvLanguage) ?
                                         kvLanguage : messages.WordNeutral;
                                     if (MessageBox.Show(
                                         messages.MsgErrorApplyingLayoutConfiguration(
-                                            pg.Name, ns,
+                                            pg.Name, language,
                                             PIVOTGRIDLAYOUT_USAGEHINT,
                                             exc.GetType().Name),
                                         messages.WordError, MessageBoxButtons.YesNo,
@@ -231,11 +231,11 @@ namespace SOLRALOR.Q7.ReportWinformsBase
                                 {
                                     if (this.layoutRepository != null)
                                     {
-                                        string ns = !string.IsNullOrEmpty(kvLanguage) ?
+                                        string language = !string.IsNullOrEmpty(kvLanguage) ?
                                             kvLanguage : messages.WordNeutral;
                                         if (MessageBox.Show(
                                             messages.MsgErrorApplyingLayoutConfiguration(
-                                                pg.Name, ns,
+                                                pg.Name, language,
                                                 CHARTLAYOUT_USAGEHINT,
                                                 exc.GetType().Name),
                                             messages.WordError, MessageBoxButtons.YesNo,
@@ -579,11 +579,11 @@ namespace SOLRALOR.Q7.ReportWinformsBase
                 if (mi.Name != ucReportPivotGrids.CHARTMENUITEM_NAME)
                     continue;
 
-                string curCL = pg.ChartLocation.ToString();
+                string currentLocation = pg.ChartLocation.ToString();
 
                 foreach (MenuItem mi2 in mi.MenuItems)
                 {
-                    mi2.Checked = mi2.Name.Equals(curCL);
+                    mi2.Checked = mi2.Name.Equals(currentLocation);
                 }
 
                 break;
